@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StayInCorner : MonoBehaviour {
+
+	/// <summary>
+	/// Empty; this component does nothing.
+	/// </summary>
+	void Start () {
+	
+	}
+}
