@@ -12,11 +12,7 @@ public class SocialManager
     string achv_unlockchicken = "YOUR_ACHIEVEMENT_ID_UNLOCK_CHICKEN";
     string achv_totalgoldenegg1 = "YOUR_ACHIEVEMENT_ID_GOLDEN_EGG"; 
     string achv_totalgoldenegg10 = "YOUR_ACHIEVEMENT_ID_GOLDEN_EGG_10";
-    /// <summary>
-    /// This holds the same id as the single golden egg achievement, so both calls report to one
-    /// achievement.
-    /// </summary>
-    string achv_totalgoldenegg100 = "YOUR_ACHIEVEMENT_ID_GOLDEN_EGG";
+    string achv_totalgoldenegg100 = "YOUR_ACHIEVEMENT_ID_GOLDEN_EGG_100";
 
     private SocialManager()
     {
@@ -97,9 +93,9 @@ public class SocialManager
             });
         }
 
-        // The raw gold total is passed as the percent, so 1 gold reads as 1% and 100 or more as
-        // complete.
-        Social.ReportProgress(achv_totalgoldenegg1, gdm.TotalGoldCollected, (bool result) =>
+        // Each achievement gets the gold total as a percent of its own target: 1 gold is 100% of
+        // the 1-egg achievement, 10% of the 10-egg one and 1% of the 100-egg one.
+        Social.ReportProgress(achv_totalgoldenegg1, gdm.TotalGoldCollected * 100, (bool result) =>
         {
             if (result)
                 Debug.Log("Successfully reported totalgoldenegg1 progress");
@@ -107,7 +103,7 @@ public class SocialManager
                 Debug.Log("Failed to report achievement");
         });
 
-        Social.ReportProgress(achv_totalgoldenegg10, gdm.TotalGoldCollected, (bool result) =>
+        Social.ReportProgress(achv_totalgoldenegg10, gdm.TotalGoldCollected * 10, (bool result) =>
         {
             if (result)
                 Debug.Log("Successfully reported totalgoldenegg10 progress");
@@ -115,7 +111,7 @@ public class SocialManager
                 Debug.Log("Failed to report achievement");
         });
 
-        Social.ReportProgress(achv_totalgoldenegg100, gdm.TotalGoldCollected, (bool result) =>
+        Social.ReportProgress(achv_totalgoldenegg100, gdm.TotalGoldCollected * 1, (bool result) =>
         {
             if (result)
                 Debug.Log("Successfully reported totalgoldenegg100 progress");
